@@ -1,0 +1,21 @@
+using UnityEngine;
+
+class StandardRayMode : DrawMode
+{
+    public StandardRayMode() : base(new GetObjectType[] { GetObjectType.point, GetObjectType.point }, GetObjectType.ray)
+    {
+
+    }
+
+    public override void draw(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other)
+    {
+        drawerLobachevskiy.DrawRay(parameters[0][0], parameters[1][0], lineRenderer);
+    }
+
+    #region standard points
+    protected override Vector3[] getStandardPoints(ref Vector3[][] parameters, GetObjectType[] types)
+    {
+        return new Vector3[] { parameters[0][0], parameters[1][0] };
+    }
+    #endregion
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace EvklidFunctions
+{
+    public class EvklidObject
+    {
+    }
+}
