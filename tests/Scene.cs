@@ -39,6 +39,12 @@ public class Scene
         return host.Objects().Where(o => o.activeSelf && o.GetComponent<WhatIsThat>().what == what).ToList();
     }
 
+    /// <summary>The shown points that a construction built: they cannot be moved.</summary>
+    protected List<Vector3> Built()
+    {
+        return Shown(GetObjectType.point).Where(p => p.GetComponent<WhatIsThat>().canMove == CanMove.not).Select(p => Points(p)[0]).ToList();
+    }
+
     protected static Vector3[] Points(GameObject gameObject) => gameObject.GetComponent<WhatIsThat>().standardPoints;
 
     protected static Vector3[] Positions(GameObject line)
@@ -54,13 +60,34 @@ public class Scene
         return Math.Acosh(1 + (dx * dx + dy * dy) / (2.0 * p.y * q.y));
     }
 
-    /// <summary>Asserts that every drawn position lies on the semicircle centred on the x-axis through p and q; returns its centre and radius.</summary>
-    protected static (double centre, double radius) AssertOnSemicircle(Vector3[] positions, Vector3 p, Vector3 q)
+    /// <summary>The semicircle centred on the x-axis through p and q.</summary>
+    protected static (double centre, double radius) Semicircle(Vector3 p, Vector3 q)
     {
         double centre = (p.x * p.x + p.y * p.y - q.x * q.x - q.y * q.y) / (2.0 * (p.x - q.x));
-        double radius = Math.Sqrt((p.x - centre) * (p.x - centre) + p.y * p.y);
+        return (centre, Math.Sqrt((p.x - centre) * (p.x - centre) + p.y * p.y));
+    }
+
+    /// <summary>The height of the semicircle over x.</summary>
+    protected static double Over((double centre, double radius) line, double x)
+    {
+        return Math.Sqrt(line.radius * line.radius - (x - line.centre) * (x - line.centre));
+    }
+
+    protected static void AssertOn((double centre, double radius) line, params Vector3[] points)
+    {
+        Assert.All(points, s => Assert.Equal(line.radius, Math.Sqrt((s.x - line.centre) * (s.x - line.centre) + s.y * s.y), 3));
+    }
+
+    /// <summary>Two semicircles centred on the x-axis meet at right angles.</summary>
+    protected static void AssertRightAngle((double centre, double radius) a, (double centre, double radius) b)
+    {
+        Assert.Equal(a.radius * a.radius + b.radius * b.radius, (a.centre - b.centre) * (a.centre - b.centre), 2);
+    }
+
+    /// <summary>Every position drawn lies at the same hyperbolic distance from the centre as the point.</summary>
+    protected static void AssertOnCircle(Vector3[] positions, Vector3 centre, Vector3 point)
+    {
         Assert.True(positions.Length > 2);
-        Assert.All(positions, s => Assert.Equal(radius, Math.Sqrt((s.x - centre) * (s.x - centre) + s.y * s.y), 3));
-        return (centre, radius);
+        Assert.All(positions, s => Assert.Equal(Distance(centre, point), Distance(centre, s), 3));
     }
 }

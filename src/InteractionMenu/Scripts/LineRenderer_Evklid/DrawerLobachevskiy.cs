@@ -139,6 +139,12 @@ public class DrawerLobachevskiy
             return drawPoint;
         }
         Vector3 lineCenter = GetLineCenter(a, b);
+        if (drawerEvklid.IsSmall(c.x - lineCenter.x))
+        {
+            Vector3 upPoint = c + Vector3.up;
+            DrawLine(upPoint, c, lineRenderer);
+            return upPoint;
+        }
         Circle circle = new Circle(lineCenter, a);
         Section section = new Section(lineCenter, c);
         Circle circle1 = new Circle(lineCenter, circle.r * circle.r / section.Size());

@@ -34,6 +34,10 @@ namespace EvklidFunctions
             a.UpdateRadian();
             DrawerEvklid drawer = new DrawerEvklid();
             float rad = drawer.GetRadian(a.Center, b);
+            if (rad < a.rad1)
+            {
+                rad += 2 * MathF.PI;
+            }
             if (checkCircle)
             {
                 return Container.Contain((Circle)a, b) && a.rad1 <= rad && rad <= a.rad2;
