@@ -11,7 +11,7 @@ public class InteractionMenuScript : MonoBehaviour
     public void SetMode(string modeName)
     {
         Type type = Type.GetType(modeName);
-        if (type == null || !type.IsSubclassOf(typeof(BaseMode)))
+        if (type == null || !type.IsSubclassOf(typeof(BaseMode)) || type.GetConstructor(Type.EmptyTypes) == null)
         {
             Debug.LogError("Неизвестный режим: " + modeName);
             return;
