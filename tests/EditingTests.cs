@@ -13,7 +13,8 @@ public class EditingTests : Scene
         Build("StandardLineMode", (2, 2), (5, 1));
         Build("StandardLineMode", (2, 1), (5, 2.5));
         Build("IntersectMode", (4, 2), (4.5, Over(Semicircle(C, D), 4.5)));
-        Build("MiddleMode", (Built()[0].x, Built()[0].y), (8, 3));
+        Vector3 intersection = Assert.Single(Built());
+        Build("MiddleMode", (intersection.x, intersection.y), (8, 3));
     }
 
     static bool Selected(GameObject point) => point.transform.Find("Select").GetComponent<SpriteRenderer>().enabled;
