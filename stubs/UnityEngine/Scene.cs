@@ -193,20 +193,13 @@ namespace UnityEngine
 
         public Transform Find(string name) => children.Find(child => child.gameObject.name == name);
 
-        /// <summary>Moves this object under the new parent (a root for null), keeping its world position.</summary>
+        /// <summary>Moves this object under the new parent, keeping its world position.</summary>
         public void SetParent(Transform newParent)
         {
             Vector3 kept = position;
             Detach();
             parent = newParent;
-            if (newParent is null)
-            {
-                GameObject.roots.Add(gameObject);
-            }
-            else
-            {
-                newParent.children.Add(this);
-            }
+            newParent.children.Add(this);
             position = kept;
         }
 
