@@ -84,19 +84,19 @@ public class DrawMode : BaseMode
     }
     protected void AddToUpdateScript()
     {
-        UpdateScriptSupport suuuupport;
+        UpdateScriptSupport support;
         if (name == GetObjectType.point)
         {
-            suuuupport = new UpdateScriptSupport(
+            support = new UpdateScriptSupport(
                 pointGetter.create(new Vector3(0, -100, 0), CanMove.@not),
                 draw, types, getStandardPoints, name, gameObjects, init
             );
         }
         else
         {
-            suuuupport = new UpdateScriptSupport(getNewLineRenderer(), draw, types, getStandardPoints, name, gameObjects, init);
+            support = new UpdateScriptSupport(getNewLineRenderer(), draw, types, getStandardPoints, name, gameObjects, init);
         }
-        script.Add(suuuupport);
+        script.Add(support);
     }
     public override void Finish()
     {

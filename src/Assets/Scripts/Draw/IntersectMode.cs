@@ -15,8 +15,8 @@ public class IntersectMode: DrawMode
     #region 3 overrides
     public override void draw(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other)
     {
-        (EvklidObject[] obj, string[] hz) = ToEvklidObjects(parameters, types);
-        Vector3[] pointsArr = Intersect(obj, hz);
+        (EvklidObject[] obj, string[] strings) = ToEvklidObjects(parameters, types);
+        Vector3[] pointsArr = Intersect(obj, strings);
         List<Vector3> points = new List<Vector3>();
         foreach (Vector3 point in pointsArr)
         {

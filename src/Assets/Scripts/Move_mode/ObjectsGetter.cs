@@ -19,14 +19,14 @@ public class ObjectsGetter
         foreach (var hit in hits)
         {
             GameObject gObj = hit.collider.gameObject;
-            WhatIsThat gwit = gObj.GetComponent<WhatIsThat>();
-            if (gwit == null)
+            WhatIsThat whatIsThat = gObj.GetComponent<WhatIsThat>();
+            if (whatIsThat == null)
             {
                 res = false;
                 return (new List<GameObject>());
             }
 
-            if (type.HasFlag(gwit.what))
+            if (type.HasFlag(whatIsThat.what))
             {
                 gotObjects.Add(gObj);
             }
