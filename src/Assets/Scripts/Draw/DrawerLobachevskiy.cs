@@ -131,10 +131,10 @@ public class DrawerLobachevskiy
     {
         if (drawerEvklid.IsSmall(a.x - b.x))
         {
-            Circle ww = new Circle(Intersector.Intersect(new Line(a, b), Line.Base)[0], c);
-            float drrr = ww.x - ww.r;
-            float rrr = (drrr - ww.x) / 2;
-            Vector3 drawPoint = new Vector3((ww.x + drrr) / 2, MathF.Sqrt(ww.r * ww.r - rrr * rrr));
+            Circle perpendicular = new Circle(Intersector.Intersect(new Line(a, b), Line.Base)[0], c);
+            float leftEnd = perpendicular.x - perpendicular.r;
+            float dx = (leftEnd - perpendicular.x) / 2;
+            Vector3 drawPoint = new Vector3((perpendicular.x + leftEnd) / 2, MathF.Sqrt(perpendicular.r * perpendicular.r - dx * dx));
             DrawLine(drawPoint, c, lineRenderer);
             return drawPoint;
         }
@@ -155,22 +155,22 @@ public class DrawerLobachevskiy
         }
         if (drawerEvklid.IsSmall(perec[0] - c))
         {
-            Vector3 ddd;
+            Vector3 perpendicularCenter;
             try
             {
-                ddd = Intersector.Intersect(circle.GetTangentLines(perec[0])[0], Line.Base)[0];
+                perpendicularCenter = Intersector.Intersect(circle.GetTangentLines(perec[0])[0], Line.Base)[0];
             }
             catch
             {
                 throw new NotFiniteNumberException($"Перпендикуляр как всегда ломается");
             }
-            EvklidFunctions.Circle circle2 = new EvklidFunctions.Circle(ddd, c);
+            EvklidFunctions.Circle circle2 = new EvklidFunctions.Circle(perpendicularCenter, c);
             Vector3 drawPoint = new Vector3(circle2.x, circle2.r);
             if (drawerEvklid.IsSmall(drawPoint - c))
             {
-                float drrr = circle2.x - circle2.r;
-                float rrr = (drrr - circle2.x) / 2;
-                drawPoint = new Vector3((circle2.x + drrr) / 2, MathF.Sqrt(circle2.r * circle2.r - rrr * rrr));
+                float leftEnd = circle2.x - circle2.r;
+                float dx = (leftEnd - circle2.x) / 2;
+                drawPoint = new Vector3((circle2.x + leftEnd) / 2, MathF.Sqrt(circle2.r * circle2.r - dx * dx));
             }
             DrawLine(drawPoint, c, lineRenderer);
             return drawPoint;
