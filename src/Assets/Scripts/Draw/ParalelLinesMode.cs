@@ -16,16 +16,16 @@ public class ParalelLinesMode : DrawMode
         if (drawerEvklid.IsSmall((parameters[0][0].x - parameters[0][1].x)))
         {
             Line line = new Line(parameters[0][0], parameters[0][1]);
-            Vector3 vector = Intersector.Intersect(Line.Base, line.GetParalelLine(parameters[1][0]))[0];
-            Vector3 vector2 = drawerLobachevskiy.GetNewPointOnLine(vector, parameters[1][0]);
-            parameters[2][0] = vector2;
-            drawerLobachevskiy.DrawLine(vector2, parameters[1][0], lineRenderer);
+            Vector3 foot = Intersector.Intersect(Line.Base, line.GetParalelLine(parameters[1][0]))[0];
+            Vector3 pointFromFoot = drawerLobachevskiy.GetNewPointOnLine(foot, parameters[1][0]);
+            parameters[2][0] = pointFromFoot;
+            drawerLobachevskiy.DrawLine(pointFromFoot, parameters[1][0], lineRenderer);
             return;
         }
-        Vector3 left = drawerLobachevskiy.GetLeftPointOfLine(parameters[0][0], parameters[0][1]);
-        Vector3 right = drawerLobachevskiy.GetNewPointOnLine(left, parameters[1][0]);
-        parameters[2][0] = right;
-        drawerLobachevskiy.DrawLine(right, parameters[1][0], lineRenderer);
+        Vector3 end = drawerLobachevskiy.GetLeftPointOfLine(parameters[0][0], parameters[0][1]);
+        Vector3 pointFromEnd = drawerLobachevskiy.GetNewPointOnLine(end, parameters[1][0]);
+        parameters[2][0] = pointFromEnd;
+        drawerLobachevskiy.DrawLine(pointFromEnd, parameters[1][0], lineRenderer);
     }
 
     public override void init(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other, GameObject[] gameObjects)
@@ -46,16 +46,16 @@ public class ParalelLinesMode : DrawMode
         if (drawerEvklid.IsSmall((parameters[0][0].x - parameters[0][1].x)))
         {
             Line line = new Line(parameters[0][0], parameters[0][1]);
-            Vector3 vector = Intersector.Intersect(Line.Base, line)[0];
-            Vector3 vector2 = drawerLobachevskiy.GetNewPointOnLine(vector, parameters[1][0]);
-            parameters[2][0] = vector2;
-            drawerLobachevskiy.DrawLine(vector2, parameters[1][0], lineRenderer);
+            Vector3 foot = Intersector.Intersect(Line.Base, line)[0];
+            Vector3 pointFromFoot = drawerLobachevskiy.GetNewPointOnLine(foot, parameters[1][0]);
+            parameters[2][0] = pointFromFoot;
+            drawerLobachevskiy.DrawLine(pointFromFoot, parameters[1][0], lineRenderer);
             return;
         }
-        Vector3 left = drawerLobachevskiy.GetRightPointOfLine(parameters[0][0], parameters[0][1]);
-        Vector3 right = drawerLobachevskiy.GetNewPointOnLine(left, parameters[1][0]);
-        parameters[2][0] = right;
-        drawerLobachevskiy.DrawLine(right, parameters[1][0], lineRenderer);
+        Vector3 end = drawerLobachevskiy.GetRightPointOfLine(parameters[0][0], parameters[0][1]);
+        Vector3 pointFromEnd = drawerLobachevskiy.GetNewPointOnLine(end, parameters[1][0]);
+        parameters[2][0] = pointFromEnd;
+        drawerLobachevskiy.DrawLine(pointFromEnd, parameters[1][0], lineRenderer);
     }
     #endregion
     #region standard points

@@ -15,9 +15,9 @@ public class CameraMover : MonoBehaviour
     }
     public Vector3 getDeltaVector()
     {
-        float x = cameraobj.orthographicSize;
-        float y = x * Screen.width / Screen.height;
-        return new Vector3(y, x, 0);
+        float halfHeight = cameraobj.orthographicSize;
+        float halfWidth = halfHeight * Screen.width / Screen.height;
+        return new Vector3(halfWidth, halfHeight, 0);
     }
     void Start()
     {
