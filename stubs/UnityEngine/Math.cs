@@ -16,6 +16,7 @@ namespace UnityEngine
         }
         public Vector3(float x, float y) : this(x, y, 0) { }
 
+        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
@@ -37,18 +38,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Quaternion normalized
-        {
-            get
-            {
-                float length = MathF.Sqrt(x * x + y * y + z * z + w * w);
-                if (length < 1e-6f)
-                {
-                    return new Quaternion { w = 1 };
-                }
-                return new Quaternion { x = x / length, y = y / length, z = z / length, w = w / length };
-            }
-        }
+        public static Quaternion identity => new Quaternion { w = 1 };
     }
 
     public static class Mathf

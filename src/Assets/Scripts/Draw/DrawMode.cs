@@ -88,7 +88,7 @@ public class DrawMode : BaseMode
         if (name == GetObjectType.point)
         {
             support = new UpdateScriptSupport(
-                pointGetter.create(new Vector3(0, -100, 0), CanMove.@not),
+                pointGetter.create(new Vector3(0, -100, 0), CanMove.not),
                 draw, types, getStandardPoints, name, gameObjects, init
             );
         }
@@ -118,7 +118,7 @@ public class DrawMode : BaseMode
     }
     protected GameObject getNewLineRenderer()
     {
-        return GameObject.Instantiate(lineRendererOriginal, new Vector3(0,0,0),new Quaternion().normalized, lineRendererContainerTransform);
+        return GameObject.Instantiate(lineRendererOriginal, Vector3.zero, Quaternion.identity, lineRendererContainerTransform);
     }
     public virtual void draw(ref Vector3[][] parameters,LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types,ref System.Object[] other)
     {
