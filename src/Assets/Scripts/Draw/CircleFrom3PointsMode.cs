@@ -17,17 +17,17 @@ public class CircleFrom3PointsMode : DrawMode
         s2 = new Section(p2, p3);
         l1 = s1.GetMiddlePerpendicular();
         l2 = s2.GetMiddlePerpendicular();
-        Vector3[] centers = EvklidFunctions.Intersector.Intersect(l1, l2);
+        Vector3[] centers = Intersector.Intersect(l1, l2);
         if (centers.Length == 0)
         {
-            throw new System.NotFiniteNumberException("no circle through points on one line");
+            throw new NotFiniteNumberException("no circle through points on one line");
         }
         Vector3 center = centers[0];
         Vector3 trueCenter = new Vector3(center.x, MathF.Sqrt(2 * p1.y * center.y - p1.y * p1.y - (p1.x - center.x) * (p1.x - center.x)));
         parameters[3][0] = trueCenter;
         if (!drawerEvklid.IsNormal(trueCenter))
         {
-            throw new System.NotFiniteNumberException($"trueCenter={trueCenter}");
+            throw new NotFiniteNumberException($"trueCenter={trueCenter}");
         }
         drawerEvklid.DrawCircle(center, p1, lineRenderer);
     }

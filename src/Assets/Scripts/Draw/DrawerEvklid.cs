@@ -41,7 +41,7 @@ public class DrawerEvklid
     {
         lineRenderer.positionCount = 2;
         Vector3 lCamPosition = cameraMover.getDeltaVector() + Camera.main.transform.position;
-        Vector3 rCamPosition = -cameraMover.getDeltaVector() + Camera.main.transform.position; ;
+        Vector3 rCamPosition = -cameraMover.getDeltaVector() + Camera.main.transform.position;
         float dy = point1.y - point2.y;
         float dx = point1.x - point2.x;
         if (IsSmall(dx))

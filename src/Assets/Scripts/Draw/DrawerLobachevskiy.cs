@@ -119,7 +119,7 @@ public class DrawerLobachevskiy
         Vector3 center=GetLineCenter(a,b);
         Line l1 = new Line(center,a).GetPerpendicular(a);
         Line l2 = new Line(center,b).GetPerpendicular(b);
-        Vector3 peresech = EvklidFunctions.Intersector.Intersect(l1,l2)[0];
+        Vector3 peresech = Intersector.Intersect(l1,l2)[0];
         float dx = peresech.x - center.x;
         if (drawerEvklid.GetRadius(center, a, false) - dx * dx < 0)
         {
@@ -164,7 +164,7 @@ public class DrawerLobachevskiy
             {
                 throw new NotFiniteNumberException($"Перпендикуляр как всегда ломается");
             }
-            EvklidFunctions.Circle circle2 = new EvklidFunctions.Circle(perpendicularCenter, c);
+            Circle circle2 = new Circle(perpendicularCenter, c);
             Vector3 drawPoint = new Vector3(circle2.x, circle2.r);
             if (drawerEvklid.IsSmall(drawPoint - c))
             {

@@ -16,16 +16,14 @@ public class IntersectMode: DrawMode
     public override void draw(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other)
     {
         (EvklidObject[] obj, string[] strings) = ToEvklidObjects(parameters, types);
-        Vector3[] pointsArr = Intersect(obj, strings);
         List<Vector3> points = new List<Vector3>();
-        foreach (Vector3 point in pointsArr)
+        foreach (Vector3 point in Intersect(obj, strings))
         {
             if (drawerEvklid.IsNormal(point))
                 points.Add(point);
         }
-        Vector3[] res = points.ToArray();
-        if (res.Length == 0) throw new NotFiniteNumberException("no intersection");
-        gameObject.transform.localPosition = parameters[2][0] = res[0];       
+        if (points.Count == 0) throw new NotFiniteNumberException("no intersection");
+        gameObject.transform.localPosition = parameters[2][0] = points[0];       
     }
     public override void init(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other, GameObject[] gameObjects)
     {
@@ -44,16 +42,14 @@ public class IntersectMode: DrawMode
     public void drawOtherPoint(ref Vector3[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other)
     {
         (EvklidObject[] obj, string[] strings) = ToEvklidObjects(parameters, types);
-        Vector3[] pointsArr = Intersect(obj, strings);
         List<Vector3> points = new List<Vector3>();
-        foreach (Vector3 point in pointsArr)
+        foreach (Vector3 point in Intersect(obj, strings))
         {
             if (drawerEvklid.IsNormal(point))
                 points.Add(point);
         }
-        Vector3[] res = points.ToArray();
-        if (res.Length < 2) throw new NotFiniteNumberException("no intersection");
-        gameObject.transform.localPosition = parameters[2][0] = res[1];
+        if (points.Count < 2) throw new NotFiniteNumberException("no intersection");
+        gameObject.transform.localPosition = parameters[2][0] = points[1];
     }
     #endregion
     #region Additional functional that need here 

@@ -14,7 +14,7 @@ namespace EvklidFunctions
             Vector3 point = new Vector3(x / e, y / e, 0);
             if (drawer.IsNormal(point, false))
             {
-                return new Vector3[] { new Vector3(x / e, y / e, 0) };
+                return new Vector3[] { point };
             }
             return new Vector3[0];
         }
