@@ -164,13 +164,13 @@ public class DrawerLobachevskiy
             {
                 throw new NotFiniteNumberException($"Перпендикуляр как всегда ломается");
             }
-            Circle circle2 = new Circle(perpendicularCenter, c);
-            Vector3 drawPoint = new Vector3(circle2.x, circle2.r);
+            Circle perpendicular = new Circle(perpendicularCenter, c);
+            Vector3 drawPoint = new Vector3(perpendicular.x, perpendicular.r);
             if (drawerEvklid.IsSmall(drawPoint - c))
             {
-                float leftEnd = circle2.x - circle2.r;
-                float dx = (leftEnd - circle2.x) / 2;
-                drawPoint = new Vector3((circle2.x + leftEnd) / 2, MathF.Sqrt(circle2.r * circle2.r - dx * dx));
+                float leftEnd = perpendicular.x - perpendicular.r;
+                float dx = (leftEnd - perpendicular.x) / 2;
+                drawPoint = new Vector3((perpendicular.x + leftEnd) / 2, MathF.Sqrt(perpendicular.r * perpendicular.r - dx * dx));
             }
             DrawLine(drawPoint, c, lineRenderer);
             return drawPoint;
